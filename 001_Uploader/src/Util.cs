@@ -36,6 +36,8 @@ namespace Uploader
             {
                 fileEnd = Settings.GetIndexFileString("END", "END", fileName);
                 if (fileEnd != "OK") continue;  //.hdr文件不完整
+                foundFileCount = 0;
+                missedFileCount = 0;
                 fileDir = Settings.GetIndexFileString("File", "FileDir", fileName);
                 fileDir = Path.Combine(Settings.ReleaseDir, fileDir);
                 strFileCount = Settings.GetIndexFileString("File", "FileCount", fileName);
@@ -81,7 +83,7 @@ namespace Uploader
                     Byte[] fileData = ConvertStreamToByteBuffer(fs);
                     fs.Close();
 
-                    serviceObj.myUploadSmallFile(fileData, fileName);
+                    strRet = serviceObj.myUploadSmallFile(fileData, fileName);
 
                     if (strRet == "") return true;
                     else
