@@ -98,68 +98,68 @@ namespace Uploader
 
         private static string Encode(string strForEncode)
         {
-            int num2;
-            int Yu;
-            int num4;
-            int num5;
+            int charCode;
+            int carry;
+            int code;
+            int length;
             int i;
             StringBuilder sb = new StringBuilder();
-            num5 = strForEncode.Length;
-            Yu = 0;
-            num4 = 0;
-            for (i = 0; i < num5; i++)
+            length = strForEncode.Length;
+            carry = 0;
+            code = 0;
+            for (i = 0; i < length; i++)
             {
-                num2 = Strings.AscW(strForEncode.Substring(i, 1));
-                num4 = ((num2 * 13) % 256) + Yu;
-                sb.Append(Strings.ChrW(num4));
-                Yu = (num2 * 13) / 256;
+                charCode = Strings.AscW(strForEncode.Substring(i, 1));
+                code = ((charCode * 13) % 256) + carry;
+                sb.Append(Strings.ChrW(code));
+                carry = (charCode * 13) / 256;
             }
-            sb.Append(Strings.ChrW(Yu));
+            sb.Append(Strings.ChrW(carry));
             strForEncode = sb.ToString();
-            num5 = strForEncode.Length;
-            Yu = 0;
-            num4 = 0;
+            length = strForEncode.Length;
+            carry = 0;
+            code = 0;
             sb = new StringBuilder();
-            for (i = 0; i < num5; i++)
+            for (i = 0; i < length; i++)
             {
-                num2 = Strings.AscW(strForEncode.Substring(i, 1));
-                num4 = ((num2 / 16) + 0x40);
-                sb.Append(Strings.ChrW(num4));
-                num4 = ((num2 % 16) + 0x40);
-                sb.Append(Strings.ChrW(num4));
+                charCode = Strings.AscW(strForEncode.Substring(i, 1));
+                code = ((charCode / 16) + 0x40);
+                sb.Append(Strings.ChrW(code));
+                code = ((charCode % 16) + 0x40);
+                sb.Append(Strings.ChrW(code));
             }
             return sb.ToString();
         }
 
         private static string Decode(string strForDecode)
         {
-            int num2;
-            int Yu;
-            int num4;
-            int num5;
+            int charCode;
+            int carry;
+            int code;
+            int length;
             int i;
             StringBuilder sb = new StringBuilder();
-            num5 = strForDecode.Length;
-            Yu = 0;
-            num4 = 0;
-            for (i = 0; i < num5; i += 2)
+            length = strForDecode.Length;
+            carry = 0;
+            code = 0;
+            for (i = 0; i < length; i += 2)
             {
-                num2 = Strings.AscW(strForDecode.Substring(i, 1));
-                num4 = ((num2 - 0x40) * 16);
-                num4 = (num4 + Strings.AscW(strForDecode.Substring(i + 1, 1))) - 0x40;
-                sb.Append(Strings.ChrW(num4));
+                charCode = Strings.AscW(strForDecode.Substring(i, 1));
+                code = ((charCode - 0x40) * 16);
+                code = (code + Strings.AscW(strForDecode.Substring(i + 1, 1))) - 0x40;
+                sb.Append(Strings.ChrW(code));
             }
             strForDecode = sb.ToString();
-            num5 = strForDecode.Length;
-            Yu = 0;
-            num4 = 0;
+            length = strForDecode.Length;
+            carry = 0;
+            code = 0;
             sb = new StringBuilder();
-            Yu = Strings.AscW(strForDecode.Substring(num5 - 1, 1));
-            for (int k = num5 - 2; k >= 0; k--)
+            carry = Strings.AscW(strForDecode.Substring(length - 1, 1));
+            for (int k = length - 2; k >= 0; k--)
             {
-                num4 = (Yu * 0x100) + Strings.AscW(strForDecode.Substring(k, 1));
-                Yu = num4 % 13;
-                sb.Insert(0, Strings.ChrW(Math.Abs((int)(num4 / 13))));
+                code = (carry * 0x100) + Strings.AscW(strForDecode.Substring(k, 1));
+                carry = code % 13;
+                sb.Insert(0, Strings.ChrW(Math.Abs(code / 13)));
             }
             return sb.ToString();
         }
